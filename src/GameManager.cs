@@ -24,7 +24,9 @@ public class GameManager : MonoBehaviour {
 	
 	void Start() {
 		Eventz.OnPrepareGame.Observer += StartGame;
+		Eventz.OnOffScreen.Observer += () => { if (GameManager.gameStarted) Eventz.OnGameOver.Emit(); };
 		Eventz.OnGameOver.Observer += () => {
+			if (GameManager.gameStarted) Tally();
 			GameManager.gameStarted = false;
 			GameManager.gameOver = true;
 			Score.Save();
@@ -38,4 +40,15 @@ public class GameManager : MonoBehaviour {
 		GameManager.gameStarted = true;
 		GameManager.gameOver = false;
 	}	
+
+	// Once a game, at its end.
+	void Tally() {
+		Score.newHighscore = score > Score.dto.highscore;
+		if (Score.newHighscore) {
+			Score.dto.highscore = score;
+			Eventz.OnNewHighscore.Emit();
+		}
+		Score.dto.cumulativeScore += score;
+		Eventz.OnUpdatedScore.Emit();
+	}
 }

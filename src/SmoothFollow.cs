@@ -20,7 +20,7 @@ public class SmoothFollow : MonoBehaviour {
     transform.position = basePos + Vector3.up * shakeY;
   }
 
-  public static void Shake(float horizontalIntensity, float verticalIntensity, int feebackIntensity) {
+  public static void Shake(float horizontalIntensity, float verticalIntensity, int feebackIntensity = 0) {
     float horizontalValue = Random.value < .5f ? -verticalIntensity : verticalIntensity;
     DOTween.Sequence()
       .Append(DOTween.To(() => shakeY, ny => shakeY = ny, horizontalValue, .05f).SetEase(Ease.OutSine))
