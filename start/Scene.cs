@@ -270,7 +270,8 @@ public static class Scene {
 		var chooser = Go("TextChoser").AddComponent<TextChoser>();
 		chooser.typogenicTexts = new List<TypogenicText> { title };
 		chooser.textMeshes = new List<TextMesh> { titleMesh };
-		Button<PlayButton>("PlayButton", main, 0f, 0f);
+		var playButton = Button<PlayButton>("PlayButton", main, 0f, 0f);
+		playButton.gameObject.AddComponent<Themable>().spriteColor1 = playButton.GetComponent<SpriteRenderer>();
 		Button<SettingsMenuButton>("SettingsButton", main, -2f, -4f);
 		Button<LeaderboardButton>("LeaderboardButton", main, -1f, -4f);
 		Button<NoAdsButton>("NoAdsButton", main, 1f, -4f);
@@ -368,6 +369,7 @@ public static class Scene {
 		button.bgRndr = Sprite("BonusModeButtonBg", button.transform);
 		button.text = Mesh("BonusModeButtonText", button.transform);
 		button.giftTextPrefab = giftText;
+		button.Disable();	// hidden until the bar is full
 		bar.bonusModeButton = button;
 	}
 
@@ -415,6 +417,7 @@ public static class Scene {
 		high.splashPrefab = splash;
 		var bonus = Text("ScoreBonusText", menu, 1.5f, 4.5f).gameObject.AddComponent<BonusText>();
 		bonus.scoreScreen = true;
+		bonus.hitSplashPrefab = splash;
 		bonus.icon = Sprite("ScoreBonusIcon", menu, 2.2f, 4.5f).transform;
 		var group = Add<ButtonGroup>("ScoreButtons", menu, 0f, -1f);
 		group.distance = Vector3.right * 1.2f;
