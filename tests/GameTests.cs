@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using Xunit;
 
 // The game's own path: open, play, shoot, score, miss, continue, game over, and what a restart keeps.
@@ -206,8 +205,7 @@ public class GameTests {
 		Assert.Contains("FinalScoreText: 2", first);
 		Assert.Contains("FinalHighscoreText: 2", first);
 
-		Find("PurchaseManager").GetComponent<PurchaseManager>().ProcessPurchase(new PurchaseEventArgs(new Product(
-			new ProductDefinition(PurchaseManager.NO_ADS_PRODUCT_ID, ProductType.NonConsumable))));
+		play.BuyNoAds();
 		play.Run("tap ReplayButton", "wait 2");
 		Assert.Equal(0, GameManager.score);
 		Assert.Equal(3, LevelManager.balls);

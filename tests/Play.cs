@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using UnityEngine.Purchasing;
 
 // Plays the start's own scene as a user would: a new save folder, then typed commands. What the game
 // prints is kept, so a test reads it as the user reads the console.
@@ -39,6 +40,15 @@ public class Play : IDisposable {
 	// Pull the lever back and let it fire, then the ball hits what is named.
 	public string Shoot(string into) {
 		return Run("hold 0.5", "wait 0.5", "hit " + into, "wait 2");
+	}
+
+	// A completed no-ads purchase: the billing stand-in never gives one, so the test calls the store
+	// listener itself.
+	public string BuyNoAds() {
+		var from = output.GetStringBuilder().Length;
+		Commands.Find("PurchaseManager").GetComponent<PurchaseManager>().ProcessPurchase(new PurchaseEventArgs(new Product(
+			new ProductDefinition(PurchaseManager.NO_ADS_PRODUCT_ID, ProductType.NonConsumable))));
+		return output.ToString().Substring(from);
 	}
 
 	public void Dispose() {

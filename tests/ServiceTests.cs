@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using Xunit;
 
 // Settings, the store, games services, share, links, ads, languages and the haptic example.
@@ -165,9 +164,7 @@ public class ServiceTests {
 	[Fact]
 	public void ACompletedNoAdsPurchaseSavesNoadsAndEndsTheAds() {
 		using var play = new Play();
-		var store = Commands.Find("PurchaseManager").GetComponent<PurchaseManager>();
-		var bought = Out(() => store.ProcessPurchase(new PurchaseEventArgs(new Product(new ProductDefinition(PurchaseManager.NO_ADS_PRODUCT_ID, ProductType.NonConsumable)))));
-		Assert.Contains("[ad] banner removed", bought);
+		Assert.Contains("[ad] banner removed", play.BuyNoAds());
 		play.Run("wait 0.1");
 		Assert.False(Commands.Find("NoAdsButton"));
 		var game = Game(play);
