@@ -125,7 +125,7 @@ namespace UnityEngine {
 
 	public static class Graphics {
 		// Both images are blank, so the copy leaves the destination as it was.
-		public static void Blit(Texture source, RenderTexture dest, Material mat) { }
+		public static void Blit(Texture source, RenderTexture dest, Material mat) { dest.width = source.width; dest.height = source.height; }   // all a texture holds
 	}
 
 	public class Camera : Behaviour {
