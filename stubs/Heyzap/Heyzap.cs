@@ -6,6 +6,13 @@ namespace Heyzap {
 		public static bool started;
 		public static void Start(string publisherId, int options) { started = true; }
 		public static void ShowMediationTestSuite() { Console.WriteLine("[ad] mediation test suite shown"); }
+
+		// An ad shown: one line, then the display states in order to its listener ("failed" before Start).
+		internal static void Show(Action<string, string> listener, string line, params string[] states) {
+			if (!started) { listener("failed", "default"); return; }
+			Console.WriteLine(line);
+			foreach (var state in states) listener(state, "default");
+		}
 	}
 
 	public static class HZIncentivizedAd {
@@ -15,11 +22,7 @@ namespace Heyzap {
 		public static void Fetch() { }
 		public static bool IsAvailable() { return HeyzapAds.started; }
 		public static void Show() {
-			if (!HeyzapAds.started) { listener?.Invoke("failed", "default"); return; }
-			Console.WriteLine("[ad] rewarded video shown");
-			listener?.Invoke("show", "default");
-			listener?.Invoke("incentivized_result_complete", "default");
-			listener?.Invoke("hide", "default");
+			HeyzapAds.Show((state, tag) => listener?.Invoke(state, tag), "[ad] rewarded video shown", "show", "incentivized_result_complete", "hide");
 		}
 	}
 
@@ -30,10 +33,7 @@ namespace Heyzap {
 		public static void Fetch() { }
 		public static bool IsAvailable() { return HeyzapAds.started; }
 		public static void Show() {
-			if (!HeyzapAds.started) { listener?.Invoke("failed", "default"); return; }
-			Console.WriteLine("[ad] interstitial shown");
-			listener?.Invoke("show", "default");
-			listener?.Invoke("hide", "default");
+			HeyzapAds.Show((state, tag) => listener?.Invoke(state, tag), "[ad] interstitial shown", "show", "hide");
 		}
 	}
 
