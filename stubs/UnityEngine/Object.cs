@@ -120,7 +120,6 @@ namespace UnityEngine {
 		internal T Attach<T>(T c) where T : Component { c.go = this; comps.Add(c); return c; }
 
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.p == null || transform.p.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool value) {
@@ -193,7 +192,6 @@ namespace UnityEngine {
 			if (!c.done) Host.routines.Add(c);
 			return c;
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopAllCoroutines() { foreach (var c in Host.routines) if (c.owner == this) c.done = true; }
 
 		public static void print(object message) { Debug.Log(message); }
