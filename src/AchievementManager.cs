@@ -209,7 +209,7 @@ public class AchievementManager : MonoBehaviour
 					{
 						// A higher remote score replaces the local one. A lower one gets the local
 						// score reported again. An equal one is only saved.
-						int fetchedHighScore = int.Parse(score.formattedValue);
+						int fetchedHighScore = (int) score.value;
 
 						if(fetchedHighScore > Score.dto.highscore)
 						{

@@ -146,7 +146,7 @@ public class Ammo : MonoBehaviour
             toScale.transform.DOMove(b1Pos.position, 0.3f).SetEase(Ease.InSine).OnComplete(() =>
             {
 
-                toScale.transform.DOBlendableScaleBy(new Vector3(-0.4f, -0.4f, 0), 0.3f).SetEase(Ease.OutSine).OnComplete(() =>
+                toScale.transform.DOBlendableScaleBy(new Vector3(0.4f, 0.4f, 0), 0.3f).SetEase(Ease.OutSine).OnComplete(() =>
                 {
 
                     toScale.GetComponentInChildren<Bullet>().thickTrail.SetActive(false);
@@ -154,7 +154,7 @@ public class Ammo : MonoBehaviour
             });
             toScale = b1;
             yield return new WaitForSeconds(0.15f);
-            toScale.transform.DOBlendableScaleBy(new Vector3(0.4f, 0.4f, 0), 0.05f).SetEase(Ease.Linear);
+            toScale.transform.DOBlendableScaleBy(new Vector3(-0.4f, -0.4f, 0), 0.05f).SetEase(Ease.Linear);
 
             yield break;
         }
@@ -194,7 +194,7 @@ public class Ammo : MonoBehaviour
 
                 LevelManager.balls++;
 
-                Instantiate(bonusBallSpawnPuffPrefab, b2Pos.position, Quaternion.identity);
+                Instantiate(bonusBallSpawnPuffPrefab, b3Pos.position, Quaternion.identity);
 
                 b3 = Instantiate(bulletPrefab, b3Pos.position, Quaternion.identity);
                 b3.transform.parent = transform;
@@ -281,7 +281,7 @@ public class Ammo : MonoBehaviour
             b3 = Instantiate(bulletPrefab, b3Pos.position, Quaternion.identity);
             b3.transform.parent = transform;
             b3.GetComponentInChildren<Rigidbody2D>().isKinematic = true;
-            Instantiate(spawnSplashPrefab, b2Pos.position, Quaternion.identity);
+            Instantiate(spawnSplashPrefab, b3Pos.position, Quaternion.identity);
 
 
         }
@@ -290,7 +290,7 @@ public class Ammo : MonoBehaviour
             b2 = Instantiate(bulletPrefab, b2Pos.position, Quaternion.identity);
             b2.transform.parent = transform;
             b2.GetComponentInChildren<Rigidbody2D>().isKinematic = true;
-            Instantiate(spawnSplashPrefab, b1Pos.position, Quaternion.identity);
+            Instantiate(spawnSplashPrefab, b2Pos.position, Quaternion.identity);
 
         }
 

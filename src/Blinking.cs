@@ -29,7 +29,7 @@ public class Blinking : MonoBehaviour {
     }
 
     void OnEnable() {
-        Blink();
+        if (rndr && startActive) Blink();
     }
 
     public void Blink() {

@@ -43,7 +43,7 @@ public class BonusText : MonoBehaviour {
 
 		text.Text = string.Empty + Score.dto.bonusScore;
 
-		if (!mainMenu && !unlockableMenu || !scoreScreen) {
+		if (!mainMenu && !unlockableMenu && !scoreScreen) {
 			AudioClips.PlayBonusScoreClip();
 			var instance = Instantiate(hitSplashPrefab, icon.position, Quaternion.identity);
 			instance.transform.parent = transform.parent;

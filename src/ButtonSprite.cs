@@ -87,6 +87,7 @@ public class ButtonSprite : MonoBehaviour, IPointerDownHandler, IPointerClickHan
         }
         else
         {
+          if(!triggerImmediately)
           triggers.ForEach(delegate(Triggerer trigger)
           {
             trigger.Handle();
@@ -123,7 +124,7 @@ public class ButtonSprite : MonoBehaviour, IPointerDownHandler, IPointerClickHan
           )
           .AppendCallback(delegate()
           {
-            if(triggers[0].IsEnabled() && ready && MenuTransition.TRANSITION_DONE && !LoadingIndicator.ON)
+            if(!triggerImmediately && triggers[0].IsEnabled() && ready && MenuTransition.TRANSITION_DONE && !LoadingIndicator.ON)
             {
               triggers.ForEach(delegate(Triggerer trigger)
               {
@@ -135,6 +136,7 @@ public class ButtonSprite : MonoBehaviour, IPointerDownHandler, IPointerClickHan
         }
         else
         {
+          if(!triggerImmediately)
           triggers.ForEach(delegate(Triggerer trigger)
           {
             trigger.Handle();

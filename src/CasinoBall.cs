@@ -6,7 +6,7 @@ public class CasinoBall : MonoBehaviour {
 
 	public SpriteRenderer rndr;
 
-	private List<Collider2D> hitColliders;
+	private List<Collider2D> hitColliders = new List<Collider2D>();
 
     IEnumerator Start() {
         yield return new WaitForSeconds(1f);

@@ -2,6 +2,6 @@ using UnityEngine;
 
 public class FixedRotation : MonoBehaviour {
     void Update() {
-        transform.rotation = new Quaternion(transform.rotation.x, transform.rotation.y, 0, transform.rotation.w);
+        transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 0);
     }
 }

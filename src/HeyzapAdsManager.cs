@@ -131,7 +131,7 @@ public class HeyzapAdsManager : AdsManager {
     {
         try
         {
-            HZIncentivizedAd.Fetch();
+            HZInterstitialAd.Fetch();
         }
         catch
         {

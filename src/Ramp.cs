@@ -34,7 +34,9 @@ public class Ramp : MonoBehaviour {
 	}
 	
 	void OnDestroy () {
-		Eventz.OnScore.Observer -= Reset;
+		Eventz.OnReloaded.Observer -= Reset;
+		Eventz.OnContinue.Observer -= Reset;
+		Eventz.OnGameOver.Observer -= Reset;
 	}
 	
 	void Reset () {

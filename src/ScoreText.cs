@@ -53,6 +53,9 @@ public class ScoreText :
       };
       Eventz.OnGameStarted.Observer += delegate () {
         this.scoreText.Text = "0";
+        this.timer = Constants.BONUS_MODE_DURATION;
+        this.initialTimer = 3f;
+        this.compareTimer = 3;
       };
     }
   }

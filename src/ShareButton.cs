@@ -40,7 +40,6 @@ public class ShareButton :
   {
     yield return new WaitForSeconds(0.2f);
     {
-			if (this.isStatic)
       {
 				if (File.Exists(Screenshot.ABSOLUTE_PATH)) {
 					Screenshot.SaveScreenshot(() => {

@@ -38,7 +38,7 @@ public class Splash : MonoBehaviour {
 			float w = line.startWidth;
 
 			line.startWidth = line.startWidth * 5.0f;
-			line.endWidth = line.startWidth * 5.0f;
+			line.endWidth = line.startWidth;
 
 			DOTween.To (()=> line.startWidth, (float np) => {line.startWidth = np; line.endWidth = np;}, w, duration).SetEase(Ease.Linear);
 

@@ -69,7 +69,7 @@ public class TargetCollider : MonoBehaviour {
 		}
 		else if (penalty) {
 			if (GameManager.score > 0) {
-				GameManager.score -= 2;
+				GameManager.score = Mathf.Max(GameManager.score - 2, 0);
 			}
 			Eventz.OnPenaltyScore.Emit();
 

@@ -116,8 +116,8 @@ public class Themable : MonoBehaviour {
 			textMesh3.color = theme.colors.color3;
 		}
 
-		if (textMesh3) {
-			textMesh3.color = theme.colors.color3;
+		if (textColor4) {
+			textColor4.color = theme.colors.color4;
 		}
 
 		if (textMesh4) {

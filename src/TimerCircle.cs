@@ -9,6 +9,7 @@ public class TimerCircle : MonoBehaviour {
   public float yradius;
   LineRenderer line;
   float targetAngle;
+  Tween angleTween;
   bool on;
 
   void Start() {
@@ -32,7 +33,7 @@ public class TimerCircle : MonoBehaviour {
   public void StartTimer(float duration, Action cb) {
     on = true;
     targetAngle = 0;
-    DOTween.To(() => targetAngle, na => targetAngle = na, 360, duration).SetEase(Ease.Linear).OnComplete(() => {
+    angleTween = DOTween.To(() => targetAngle, na => targetAngle = na, 360, duration).SetEase(Ease.Linear).OnComplete(() => {
       if (on) {
         on = false;
         cb();
@@ -43,6 +44,7 @@ public class TimerCircle : MonoBehaviour {
   public bool StopTimer() {
     var wasRunning = on;
     on = false;
+    if (!Util.IsNull(angleTween)) angleTween.Kill(false);
     return wasRunning;
   }
 }

@@ -36,10 +36,10 @@ public class Trail : MonoBehaviour
 
         if (dist >= distance)
         {
-            transform.position = toFollow.position - direction * distance;
+            transform.position = toFollow.position - direction.normalized * distance;
             // When the buffer is full, the oldest point at index 0 is dropped before the newest
             // one is added.
-            if (points.Count == line.numPositions)
+            if (points.Count == parts + 1)
                 points.RemoveAt(0);
             Vector3 toAdd = transform.position;
             toAdd.z = toFollow.position.z;
@@ -58,6 +58,7 @@ public class Trail : MonoBehaviour
 
             }
         }
+        line.numPositions = points.Count;
         for (int i = 0; i < points.Count; i++)
         {
 

@@ -85,7 +85,7 @@ public class VideoButton : Triggerer {
       GetComponent<Collider2D>().enabled = false;
       if (unlockButton && unlockButton.IsEnabled()) {
         unlockButton.transform.localPosition = unlockButtonBasePos;
-        giftButton.localPosition = giftButtonBasePos + Vector3.right * 1000;
+        if (giftButton) giftButton.localPosition = giftButtonBasePos + Vector3.right * 1000;
       } else if (giftButton) {
         giftButton.localPosition = giftButtonBasePos;
         if (unlockButton) unlockButton.transform.localPosition = unlockButtonBasePos + Vector3.right * 1000;

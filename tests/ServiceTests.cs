@@ -150,15 +150,15 @@ public class ServiceTests {
 	public void ALeaderboardScoreAboveTheHighscoreRaisesItAndOneBelowGetsTheHighscoreReported() {
 		using var play = new Play();
 		var record = Path.Combine(play.save, "gpgs.json");
-		File.WriteAllText(record, "{\"leaderboards\":{\"" + Constants.leaderboardID + "\":500}}");
+		File.WriteAllText(record, "{\"leaderboards\":{\"" + Constants.leaderboardID + "\":1500}}");
 		play.Restart();
-		Assert.Equal(500, Score.dto.highscore);
-		Assert.Contains("HighscoreText: 500", play.Run("wait 0.1", "show"));
+		Assert.Equal(1500, Score.dto.highscore);
+		Assert.Contains("HighscoreText: 1500", play.Run("wait 0.1", "show"));
 
 		File.WriteAllText(record, "{\"leaderboards\":{\"" + Constants.leaderboardID + "\":3}}");
 		play.Restart();
-		Assert.Equal(500, Score.dto.highscore);
-		Assert.Equal(500, Gpgs(play, "leaderboards").GetProperty(Constants.leaderboardID).GetInt32());
+		Assert.Equal(1500, Score.dto.highscore);
+		Assert.Equal(1500, Gpgs(play, "leaderboards").GetProperty(Constants.leaderboardID).GetInt32());
 	}
 
 	[Fact]

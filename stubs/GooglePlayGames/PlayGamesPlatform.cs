@@ -18,7 +18,7 @@ namespace GooglePlayGames {
 	public class PlayGamesScore : IScore {
 		public string userID { get; set; }
 		public long value { get; set; }
-		public string formattedValue { get { return value.ToString(); } }
+		public string formattedValue { get { return value.ToString("N0", System.Globalization.CultureInfo.InvariantCulture); } }
 	}
 
 	public class PlayGamesLocalUser : ILocalUser {
