@@ -71,7 +71,7 @@ public class BgSpawner : MonoBehaviour
 			}
 		}
 		
-		GameObject go = Instantiate(bgObjectPrefab, Vector3.right * 100, Quaternion.identity) as GameObject;
+		GameObject go = Instantiate(bgObjectPrefab, Vector3.right * 100, Quaternion.identity);
 		objects.Add(go);
 		positions.Add(pos);
 		go.transform.parent = transform;

@@ -55,7 +55,7 @@ public class CasinoBonusStar : MonoBehaviour {
 			Score.Save();
 			Eventz.OnRewardedBonusScore.Emit(val);
 
-			GameObject fadedCasinoText = Instantiate(fadingCasinoText, transform.position, Quaternion.identity) as GameObject;
+			GameObject fadedCasinoText = Instantiate(fadingCasinoText, transform.position, Quaternion.identity);
 			fadedCasinoText.GetComponentsInChildren<TypogenicText>()[0].Text = ""+val;
 		}
 		yield return new WaitForSeconds(2f);

@@ -33,7 +33,7 @@ public class ContinueButton : Triggerer {
 			Eventz.OnOfferContinue.Observer -= FadeIn;
 		}
 		else if(pay) {
-			Eventz.OnOfferContinue.Observer -= CheckBonusScore;;
+			Eventz.OnOfferContinue.Observer -= CheckBonusScore;
 		}
 	}
 

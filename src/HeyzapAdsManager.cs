@@ -156,8 +156,7 @@ public class HeyzapAdsManager : AdsManager {
     {
         try
         {
-            bool res = HZIncentivizedAd.IsAvailable();
-            return res;
+            return HZIncentivizedAd.IsAvailable();
         }
         catch (System.Exception e) {
             print(e);

@@ -45,7 +45,7 @@ public class HighscoreText : MonoBehaviour {
 		StartCoroutine(UpdateText());
 		pulsing = transform.DOBlendableScaleBy(new Vector3(0.0175f, 0.0175f, 0f), 0.5f).SetEase(Ease.OutSine).SetLoops(-1, LoopType.Yoyo);
 
-		GameObject splash1 = Instantiate(splashPrefab, transform.position, Quaternion.identity) as GameObject;
+		GameObject splash1 = Instantiate(splashPrefab, transform.position, Quaternion.identity);
 		splash1.transform.parent = transform;
 		splash1.transform.localPosition = Vector3.zero;
 		if(mainMenu)
@@ -53,13 +53,13 @@ public class HighscoreText : MonoBehaviour {
 		
 		yield return new WaitForSeconds(1f);
 
-		GameObject splash2 = Instantiate(splashPrefab, transform.position, Quaternion.identity) as GameObject;
+		GameObject splash2 = Instantiate(splashPrefab, transform.position, Quaternion.identity);
 		splash2.transform.parent = transform;
 		splash2.transform.localPosition = Vector3.zero;
 
 		yield return new WaitForSeconds(1f);
 
-		GameObject splash3 = Instantiate(splashPrefab, transform.position, Quaternion.identity) as GameObject;
+		GameObject splash3 = Instantiate(splashPrefab, transform.position, Quaternion.identity);
 		splash3.transform.parent = transform;
 		splash3.transform.localPosition = Vector3.zero;
 	}

@@ -58,8 +58,7 @@ public class HorizontalScrollingMenu : MonoBehaviour {
   void LateUpdate() {
     if (ScrollHandler.isScrolling && MenuTransition.TRANSITION_DONE && !LoadingIndicator.ON && !ButtonSprite.PRESSED) {
       DONE_SCROLLING = false;
-      float temp = ScrollHandler.mouseDelta.y - lastDelta.y;
-      Vector3 newDelta = new Vector3(0, temp, 0);
+      Vector3 newDelta = new Vector3(0, ScrollHandler.mouseDelta.y - lastDelta.y, 0);
       if ((transform.position.y + newDelta.y <= maxY && transform.position.y + newDelta.y >= 0)) {
         transform.position = transform.position+newDelta;
         lastDelta = ScrollHandler.mouseDelta;

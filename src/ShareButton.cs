@@ -36,25 +36,18 @@ public class ShareButton :
 		return true;
 	}
 
-	private IEnumerator OpenUrl()
-  {
-    yield return new WaitForSeconds(0.2f);
-    {
-      {
-				if (File.Exists(Screenshot.ABSOLUTE_PATH)) {
-					Screenshot.SaveScreenshot(() => {
-							{
-								NativeShare.ShareScreenshotWithText(I18N.Get("TWEET_HIGHSCORE", string.Empty + GameManager.score) + " " + STORE_URL, STORE_URL, Constants.GAME_NAME);
-							}				});
-				} else {
-					Screenshot.TakeScreenshot(() => {
-						Screenshot.SaveScreenshot(() => {
-							{
-								NativeShare.ShareScreenshotWithText(I18N.Get("TWEET_HIGHSCORE", string.Empty + GameManager.score) + " " + STORE_URL, STORE_URL, Constants.GAME_NAME);
-							}						});
-					}, 0f);
-				}
-			}
+	private IEnumerator OpenUrl() {
+		yield return new WaitForSeconds(0.2f);
+		if (File.Exists(Screenshot.ABSOLUTE_PATH)) {
+			Screenshot.SaveScreenshot(() => {
+				NativeShare.ShareScreenshotWithText(I18N.Get("TWEET_HIGHSCORE", string.Empty + GameManager.score) + " " + STORE_URL, STORE_URL, Constants.GAME_NAME);
+			});
+		} else {
+			Screenshot.TakeScreenshot(() => {
+				Screenshot.SaveScreenshot(() => {
+					NativeShare.ShareScreenshotWithText(I18N.Get("TWEET_HIGHSCORE", string.Empty + GameManager.score) + " " + STORE_URL, STORE_URL, Constants.GAME_NAME);
+				});
+			}, 0f);
 		}
 	}
 

@@ -108,7 +108,7 @@ public class Theme : MonoBehaviour {
 					var offset = new Vector3(1f * Util.Coin(), 1f * Util.Coin(), 0f);
 
 					// Move other elements
-					var sequence = DOTween.Sequence().Append(
+					DOTween.Sequence().Append(
 						transform.parent.DOBlendableLocalMoveBy(offset, 0f)
 					).Append(
 						transform.parent.DOBlendableLocalMoveBy(-offset, 1f)
