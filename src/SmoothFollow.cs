@@ -20,10 +20,10 @@ public class SmoothFollow : MonoBehaviour {
     transform.position = basePos + Vector3.up * shakeY;
   }
 
-  public static void Shake(float horizontalIntensity, float verticalIntensity, int feebackIntensity = 0) {
-    float horizontalValue = Random.value < .5f ? -verticalIntensity : verticalIntensity;
+  public static void Shake(float horizontalIntensity, float verticalIntensity, int feedbackIntensity = 0) {
+    float verticalValue = Random.value < .5f ? -verticalIntensity : verticalIntensity;
     DOTween.Sequence()
-      .Append(DOTween.To(() => shakeY, ny => shakeY = ny, horizontalValue, .05f).SetEase(Ease.OutSine))
+      .Append(DOTween.To(() => shakeY, ny => shakeY = ny, verticalValue, .05f).SetEase(Ease.OutSine))
       .Append(DOTween.To(() => shakeY, ny => shakeY = ny, 0, .5f).SetEase(Ease.OutElastic));
   }
 }

@@ -109,13 +109,13 @@ public class Util {
     /// An empty list returns 10000000.
     /// </summary>
     public static int Min(List<int> list) {
-        int max = 10000000;
+        int min = 10000000;
         list.ForEach(i => {
-            if (i < max) {
-                max = i;
+            if (i < min) {
+                min = i;
             }
         });
-        return max;
+        return min;
     }
 
     /// <summary>
